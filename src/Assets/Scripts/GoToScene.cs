@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GoToScene : MonoBehaviour {
+
+	public Material LockedMat;
+
+}

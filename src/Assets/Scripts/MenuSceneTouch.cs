@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MenuSceneTouch : MonoBehaviour {
+
+	public static bool DragOn = false;
+
+}
