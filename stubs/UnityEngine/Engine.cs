@@ -17,7 +17,7 @@ namespace UnityEngine
 		static List<Routine> routines = new List<Routine>();
 		static Dictionary<int, KeyValuePair<string, Action>> levels = new Dictionary<int, KeyValuePair<string, Action>>();
 		internal static int levelToLoad = -1;
-		public static int frameCount;
+		static int frameCount;
 
 		static Engine() { CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
 
