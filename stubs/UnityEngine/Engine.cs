@@ -49,8 +49,8 @@ namespace UnityEngine
 				if (b.gameObject.activeInHierarchy) { b.awoken = true; b.Call("Awake"); }
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started))
 				if (Live(b)) { b.started = true; b.Call("Start"); }
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) b.Call("FixedUpdate");
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) b.Call("Update");
+			foreach (string message in new[] { "FixedUpdate", "Update" })
+				foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) b.Call(message);
 			foreach (Routine r in routines.ToArray())
 			{
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
