@@ -248,6 +248,7 @@ public class LevelTests : Fresh
 		Engine.Run(1);
 		Assert.True(Over);
 		Assert.Equal(1, PimentClass.PimentCount);
+		Assert.False(ButtonPayePimentContinue.PayePiment);
 	}
 
 	[Fact]

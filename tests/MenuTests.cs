@@ -255,8 +255,9 @@ public class MenuTests : Fresh
 	public void M10_OneStoreKeptAcrossLevelLoads()
 	{
 		GameObject store = Menu().Store;
-		Assert.IsType<ChilieStoreFront>(StoreController.Assets);
+		ChilieStoreFront first = Assert.IsType<ChilieStoreFront>(StoreController.Assets);
 		Menu();
+		Assert.Same(first, StoreController.Assets);
 		Assert.True(store.GetComponent<StoreFrontChilieStart>());
 		Assert.Null(menu.Store.GetComponent<StoreFrontChilieStart>());
 	}

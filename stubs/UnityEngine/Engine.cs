@@ -48,7 +48,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
 				if (b.gameObject.activeInHierarchy) { b.awoken = true; b.Call("Awake"); }
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started))
-				if (Live(b)) { b.started = true; b.Call("Start"); }
+				if (Live(b) && !toDestroy.Contains(b)) { b.started = true; b.Call("Start"); }
 			foreach (string message in new[] { "FixedUpdate", "Update" })
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) b.Call(message);
 			foreach (Routine r in routines.ToArray())

@@ -17,7 +17,7 @@ public class ButtonPayePimentContinue : MonoBehaviour {
 					Ray ray = UsingCamera.ScreenPointToRay(Input.GetTouch(0).position);
 					if (collider.Raycast(ray,out hit,9000))
 					{
-						PayePiment = true;
+						PayePiment = PimentClass.PimentCount > 1;
 					}
 				}
 			}
@@ -30,7 +30,7 @@ public class ButtonPayePimentContinue : MonoBehaviour {
 				Ray ray = UsingCamera.ScreenPointToRay(Input.mousePosition);
 				if (collider.Raycast(ray,out hit,9000))
 				{
-					PayePiment = true;
+					PayePiment = PimentClass.PimentCount > 1;
 				}
 			}
 		}
