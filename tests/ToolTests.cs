@@ -85,10 +85,15 @@ public class ToolTests : Fresh
 		Assert.Equal(1, old.GetComponent<ToolsValue>().Captured);
 		Wait(0.2f);
 		Assert.True(old.collider.enabled);
-		string name = t.name;
+		UpApplies(l, t.gameObject);
+	}
+
+	static void UpApplies(LevelScene l, GameObject tool)
+	{
+		string shown = Text(tool);
 		l.Player.StopAction(0);
 		Key(KeyCode.UpArrow);
-		Assert.Equal(name == "+3" ? "4" : name == "x3" ? "3" : "-1", l.Player.Chiffre.text);
+		Assert.Equal(shown == "+3" ? "4" : shown == "x3" ? "3" : "-1", l.Player.Chiffre.text);
 	}
 
 	[Fact]
@@ -112,6 +117,12 @@ public class ToolTests : Fresh
 		Assert.False(l.Tool2);
 		Assert.True(clone.audio.isPlaying);
 		Assert.Contains(Text(clone), clone.GetComponent<ToolsValue>().RandomAffichage);
+		Assert.False(CraftMode.Activated);
+		Click(clone);
+		Click(l.Up.gameObject);
+		Click(clone);
+		Assert.Same(l.Up.transform, clone.transform.parent);
+		UpApplies(l, clone);
 	}
 
 	[Fact]
@@ -127,5 +138,8 @@ public class ToolTests : Fresh
 		Wait(2);
 		Assert.Equal(stopped, t.Value + Text(t.gameObject));
 		Assert.Contains(Text(t.gameObject), t.RandomAffichage);
+		t = Level().Tool.GetComponent<ToolsValue>();
+		t.StartCoroutine(t.RandomBonus());
+		Assert.True(t.audio.isPlaying);
 	}
 }

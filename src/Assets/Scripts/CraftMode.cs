@@ -8,6 +8,18 @@ public class CraftMode : MonoBehaviour {
 	public static bool CheckMe = false;
 	public Animator BonusAnimat;
 
+	void Start () {
+		Activated = false;
+		NextBonusOK = false;
+	}
+
+	void Update () {
+		if (Activated && ToolsValue.NumSacrifice >= 2) {
+			Activated = false;
+			GameObject.Find("CRAFTRESULT(Clone)").GetComponent<ToolsValue>().CraftNumber = false;
+		}
+	}
+
 	public void Play () {
 		animation.Play();
 	}
