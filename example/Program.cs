@@ -24,8 +24,11 @@ public static class Program
 		Scene.Wait(0.5f);
 		Console.WriteLine("Click Return: root plays \"" + menu.Root.animation.lastPlayed + "\", level select " + Shown(menu.Screen2) + ", Return enabled " + menu.Back.guiTexture.enabled);
 
-		Application.LoadLevel(1);
-		Engine.Run(2);
+		Scene.Click(menu.Play.gameObject);
+		Scene.Wait(2);
+		Scene.Click(menu.Level1);
+		Engine.Run(1);
+		Console.WriteLine("Click Play, then Level1: scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\" loaded");
 		SwipeDetector s = level.Player;
 		Console.WriteLine("Level: \"" + s.Actions.text + "\", peppers " + s.Piment.PimentNumber.text + ", pause button " + Shown(s.Pause.PauseButton.gameObject));
 		Scene.Wait(0.5f);

@@ -38,6 +38,19 @@ public class Scene
 		return Add<Camera>(g);
 	}
 
+	// A level to choose: level n is scene n.
+	public static GameObject LevelButton(string name, GameObject parent, float x, float y, int n, Camera cam)
+	{
+		GameObject g = Obj(name, parent, x, y);
+		Add<MeshCollider>(g);
+		Add<MeshRenderer>(g);
+		GoToScene go = Add<GoToScene>(g);
+		go.LockedMat = new Material { name = "Locked" };
+		go.LevelToLoad = n;
+		go.UsingCamera = cam;
+		return g;
+	}
+
 	public static Texture Tex(string name) { return new Texture { name = name }; }
 
 	public static bool Mobile { get { return Application.platform == RuntimePlatform.Android; } }
@@ -67,7 +80,7 @@ public class Scene
 
 public class MenuScene : Scene
 {
-	public GameObject Store, Root, Screen2, Screen2Inside, Screen3, HowToScreen, OtherButtons, Level2, Lock;
+	public GameObject Store, Root, Screen2, Screen2Inside, Screen3, HowToScreen, OtherButtons, Level1, Level2, Lock;
 	public PlayButton Play;
 	public Options Options;
 	public HowTo HowTo;
@@ -102,10 +115,8 @@ public class MenuScene : Scene
 		count.PimentNumber = m.Piments;
 		m.Screen2 = Obj("Screen2", m.Root);
 		m.Screen2Inside = Obj("Screen2Inside", m.Screen2);
-		m.Level2 = Obj("Level2", m.Screen2Inside, 0, 3);
-		Add<MeshCollider>(m.Level2);
-		Add<MeshRenderer>(m.Level2);
-		Add<GoToScene>(m.Level2).LockedMat = new Material { name = "Locked" };
+		m.Level1 = LevelButton("Level1", m.Screen2Inside, -3, 3, 1, cam);
+		m.Level2 = LevelButton("Level2", m.Screen2Inside, 0, 3, 2, cam);
 		m.Lock = Anim(Obj("Lock2", m.Screen2Inside), "Open", 0.5f);
 		m.Pay = Add<PayeToUnlock>(Clickable("Pay2", m.Lock, 0, 3));
 		m.Screen3 = Obj("Screen3", m.Root, 0, 0, false);
@@ -208,7 +219,7 @@ public class LevelScene : Scene
 		l.NextLock.LevelToUnlock = 2;
 		l.NextLock.PimentToPaye = 5;
 		l.NextLock.LockID = 1;
-		l.NextLock.NextButton = Obj("Next", score);
+		l.NextLock.NextButton = LevelButton("Next", score, 0, 0, 2, cam);
 		l.NextLock.PepperShopButton = Obj("PepperShop", score, 0, 0, false);
 		l.NextLock.PepperPleaseButton = Obj("PeppersPlease", score, 0, 0, false);
 		l.NextLock.NotEnoughPiment = new AudioClip { name = "NotEnough" };

@@ -263,6 +263,18 @@ public class MenuTests : Fresh
 	}
 
 	[Fact]
+	public void M12_ChooseAReachedLevel()
+	{
+		Engine.AddLevel(1, "Level1", () => level = LevelScene.Build());
+		MenuScene m = LevelSelect();
+		Assert.Equal("Locked", m.Level2.renderer.material.name);
+		Click(m.Level2);
+		Assert.Equal(0, Application.loadedLevel);
+		Click(m.Level1);
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void M11_EscapeQuits()
 	{
 		Menu();
