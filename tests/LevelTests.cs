@@ -53,8 +53,15 @@ public class LevelTests : Fresh
 	}
 
 	[Fact]
-	public void L2_RandomObjectiveStartValueAndCap()
+	public void L2_DefaultOperationsRandomObjectiveStartValueAndCap()
 	{
+		// No tool on Left and Right: their default operations, x1/2 and x2.
+		Engine.AddLevel(1, "Level1", () => { level = LevelScene.Build(); foreach (string d in new[] { "LeftTool", "RightTool" }) GameObject.Find(d).transform.GetChild(0).parent = null; });
+		Application.LoadLevel(1);
+		Engine.Run(2);
+		level.Player.StopAction(0);
+		Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.LeftArrow);
+		Assert.Equal("2", level.Player.Chiffre.text);
 		SwipeDetector s = Puzzle(1);
 		Assert.Equal("3", s.Chiffre.text);
 		Wait(1);
@@ -151,6 +158,10 @@ public class LevelTests : Fresh
 		Swipe(0, 100, 70);
 		Swipe(100, 100);
 		Assert.Equal("Actions : 8", s.Actions.text);
+		s.StopActionGame2(1);
+		Swipe(-60, -40);
+		Assert.Equal(1, PatternFleches.AcualFlecheNum);
+		Assert.InRange(s.Game2.TimeBar.transform.localScale.y, 0.9f, 1);
 	}
 
 	[Fact]

@@ -11,11 +11,12 @@ public class SmallComponentTests : Fresh
 		CameraShake k = Add<CameraShake>(c.gameObject);
 		k.shakeAmount = 0.5f;
 		Matrix4x4 m = c.worldToCameraMatrix;
-		Assert.InRange(m.m03, 0.5f, 1.5f);
-		Assert.InRange(m.m13 - m.m03, 0.99f, 1.01f);
-		Assert.Equal(0, m.m23);
+		Assert.InRange(m.m03, -1.5f, -0.5f);
+		Assert.InRange(m.m13 - m.m03, -1.01f, -0.99f);
+		Assert.Equal(-10, m.m23);
 		k.shakeAmount = 0.5f;
-		Assert.Equal(new[] { 1f, 2, -10 }, new[] { c.worldToCameraMatrix.m03, c.worldToCameraMatrix.m13, c.worldToCameraMatrix.m23 });
+		c.transform.position = new Vector3(3, 2, -10);
+		Assert.Equal(new[] { -3f, -2, -10 }, new[] { c.worldToCameraMatrix.m03, c.worldToCameraMatrix.m13, c.worldToCameraMatrix.m23 });
 	}
 
 	[Fact]

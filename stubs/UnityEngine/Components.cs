@@ -10,7 +10,16 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		public float orthographicSize = 5;
-		public Matrix4x4 worldToCameraMatrix;
+		Matrix4x4? view;
+
+		// The view follows the transform (no rotation here; z flipped, as in Unity) until the game sets one.
+		public Matrix4x4 worldToCameraMatrix
+		{
+			get { Vector3 p = transform.position; return view ?? new Matrix4x4 { m03 = -p.x, m13 = -p.y, m23 = p.z }; }
+			set { view = value; }
+		}
+
+		public void ResetWorldToCameraMatrix() { view = null; }
 
 		public static Camera[] allCameras { get { return Engine.objects.Where(g => g.activeInHierarchy && g.camera && g.camera.enabled).Select(g => g.camera).ToArray(); } }
 		public static Camera main { get { return allCameras.FirstOrDefault(c => c.gameObject.tag == "MainCamera"); } }

@@ -20,8 +20,8 @@ public class SwipeDetector : MonoBehaviour {
 	public static bool RightMultiply = true;
 	public static string UpOperation = "+1";
 	public static string DownOperation = "-1";
-	public static string LeftOperation = "*1/2";
-	public static string RightOperation = "*2";
+	public static string LeftOperation = "0.5";
+	public static string RightOperation = "2";
 	//Ici le camera GUI du premier jeu
 	public Camera TreeDGUICamera;
 	//Changents differentes zone tactile pour variation en fonction des plateformes
@@ -210,8 +210,8 @@ public class SwipeDetector : MonoBehaviour {
 							if(couldBeSwipeY){//Lorsque couldBeSwipeY == true
 								float swipeTime = Time.time - startTime;
 								float swipeDist = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
-								if((swipeTime < maxSwipeTime) && (swipeDist > minSwipeDist)){
-									//So if the touch has travelled a certain distance in a short time its a swipe...
+								if((swipeTime < maxSwipeTime) && (swipeDist > minSwipeDist) && swipeDist >= Mathf.Abs(touch.position.x - startPos.x)){
+									//So if the touch has travelled a certain distance in a short time its a swipe... (un seul axe par swipe : le plus long)
 									float swipeValue = Mathf.Sign(touch.position.y - startPos.y);
 									if(swipeValue > 0)//up swipe
 										GetUp();
@@ -225,7 +225,7 @@ public class SwipeDetector : MonoBehaviour {
 							if(couldBeSwipeX){//Lorsque couldBeSwipeX == true
 								float swipeTime = Time.time - startTime;
 								float swipeDist = (new Vector3(touch.position.x, 0, 0) - new Vector3(startPos.x, 0, 0)).magnitude;
-								if((swipeTime < maxSwipeTime) && (swipeDist > minSwipeDist)){
+								if((swipeTime < maxSwipeTime) && (swipeDist > minSwipeDist) && swipeDist > Mathf.Abs(touch.position.y - startPos.y)){
 									float swipeValue = Mathf.Sign(touch.position.x - startPos.x);
 									if(swipeValue > 0)
 										GetRight();//right swipe
