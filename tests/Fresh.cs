@@ -33,12 +33,12 @@ public class Fresh : Scene
 		return menu;
 	}
 
-	// A level as the game reaches it: the menu has saved the scores first.
-	protected static LevelScene Level(bool mobile = false, string name = "Level1")
+	// A level as the game reaches it: the menu has saved the scores first; changed, if asked, before its Start.
+	protected static LevelScene Level(bool mobile = false, string name = "Level1", System.Action change = null)
 	{
 		new PlayButton().CheckLevels();
 		if (mobile) Application.platform = RuntimePlatform.Android;
-		Engine.AddLevel(1, name, () => level = LevelScene.Build());
+		Engine.AddLevel(1, name, () => { level = LevelScene.Build(); change?.Invoke(); });
 		Application.LoadLevel(1);
 		Engine.Run(2);
 		return level;

@@ -56,10 +56,7 @@ public class LevelTests : Fresh
 	public void L2_DefaultOperationsRandomObjectiveStartValueAndCap()
 	{
 		// No tool on Left and Right: their default operations, x1/2 and x2.
-		Engine.AddLevel(1, "Level1", () => { level = LevelScene.Build(); foreach (string d in new[] { "LeftTool", "RightTool" }) GameObject.Find(d).transform.GetChild(0).parent = null; });
-		Application.LoadLevel(1);
-		Engine.Run(2);
-		level.Player.StopAction(0);
+		Level(false, "Level1", () => { foreach (string d in new[] { "LeftTool", "RightTool" }) GameObject.Find(d).transform.GetChild(0).parent = null; }).Player.StopAction(0);
 		Keys(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.LeftArrow);
 		Assert.Equal("2", level.Player.Chiffre.text);
 		SwipeDetector s = Puzzle(1);
