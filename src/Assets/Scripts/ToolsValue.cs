@@ -30,11 +30,11 @@ public class ToolsValue : MonoBehaviour {
 	void Start () {
 		
 		if (Captured == 0 && CraftNumber == false) {
-			int Random = UnityEngine.Random.Range(0, RandomAffichage.Length);
-			Value = RandomValues[Random];
-			GetComponent<TextMesh>().text = RandomAffichage[Random];
-			MultiplyDivide = RandomMultiDivide[Random];
-			name = RandomAffichage[Random];
+			int rand = Random.Range(0, RandomAffichage.Length);
+			Value = RandomValues[rand];
+			GetComponent<TextMesh>().text = RandomAffichage[rand];
+			MultiplyDivide = RandomMultiDivide[rand];
+			name = RandomAffichage[rand];
 		}
 
 		ChangeOperatorValues();
@@ -102,7 +102,7 @@ public class ToolsValue : MonoBehaviour {
 		Vector3 NewRot = new Vector3(0,-90,0);
 	    switch(Captured) {
 	    
-	    	case 0 /* T1 */ :
+	    	case 0 :
 	    		
 				if (CraftNumber == false) {
 					PlaceReste--;
@@ -150,10 +150,10 @@ public class ToolsValue : MonoBehaviour {
 				
 	    		break;
 	    
-	    	case 1 /* T2 */ :
+	    	case 1 :
 	    		
 				if (CraftMode.Activated == true && CraftNumber == false) {
-					GameObject MyCrap = GameObject.Find("CRAFTRESULT");
+					GameObject CraftResult = GameObject.Find("CRAFTRESULT");
 					GameObject Repere = GameObject.Find("Repere");
 					NumSacrifice++;
 					
@@ -166,7 +166,7 @@ public class ToolsValue : MonoBehaviour {
 							PreviousClone.name = "OldClone";
 						} 
 						
-						Arrivé = Instantiate(MyCrap, Repere.transform.position, Repere.transform.rotation) as GameObject;
+						Arrivé = Instantiate(CraftResult, Repere.transform.position, Repere.transform.rotation) as GameObject;
 						Arrivé.GetComponent<SphereCollider>().enabled = true;
 						Arrivé.transform.parent = transform.parent.transform.parent;
 						Arrivé.GetComponent<ToolsValue>().MultiplyDivide = MultiplyDivide;
@@ -194,17 +194,16 @@ public class ToolsValue : MonoBehaviour {
 				}
 				
 				if (CraftMode.Activated == false) {
-					string Converted = ChangeTool.DirectionChange;
 					Transform placeto;
 					
-					if (Converted == "UpTool") {
-						placeto = (GameObject.Find("UpTool").transform);
-					} else if (Converted == "DownTool") {
-						placeto = (GameObject.Find("DownTool").transform);
-					} else if (Converted == "LeftTool") {
-						placeto = (GameObject.Find("LeftTool").transform);
+					if (ChangeTool.DirectionChange == "UpTool") {
+						placeto = GameObject.Find("UpTool").transform;
+					} else if (ChangeTool.DirectionChange == "DownTool") {
+						placeto = GameObject.Find("DownTool").transform;
+					} else if (ChangeTool.DirectionChange == "LeftTool") {
+						placeto = GameObject.Find("LeftTool").transform;
 					} else {
-						placeto = (GameObject.Find("RightTool").transform);
+						placeto = GameObject.Find("RightTool").transform;
 					}
 					
 					foreach (Transform Tool in placeto) {
@@ -232,7 +231,7 @@ public class ToolsValue : MonoBehaviour {
 	    		
 	    }
 		
-		if (Captured == 2 /* T3 */) {
+		if (Captured == 2) {
 			ChangeOperatorValues();
 		}
 		
