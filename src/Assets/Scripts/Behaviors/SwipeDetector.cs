@@ -67,7 +67,7 @@ public class SwipeDetector : MonoBehaviour {
 	private float m_lastFramerate=0;
 
 
-	private SwipeDetector.Mode ModeDeJeu;
+	private Mode ModeDeJeu;
 	//Mode de jeu qui ne variera plus qu'entre les modes 1 ou 2
 
 
@@ -143,7 +143,7 @@ public class SwipeDetector : MonoBehaviour {
 				m_timeCounter += Time.deltaTime;
 				m_frameCounter++;
 			}else{
-				m_lastFramerate = (float)m_frameCounter/m_timeCounter;
+				m_lastFramerate = m_frameCounter/m_timeCounter;
 				m_frameCounter = 0;
 				m_timeCounter = 0.0f;
 				FpsTest=true;
@@ -163,7 +163,7 @@ public class SwipeDetector : MonoBehaviour {
 			}
 		}
 
-		if(InGame == true && ModeDeJeu == SwipeDetector.Mode.GameMode2){ //Timer in game2
+		if(InGame == true && ModeDeJeu == Mode.GameMode2){ //Timer in game2
 			Timer();
 		}
 
@@ -299,7 +299,7 @@ public class SwipeDetector : MonoBehaviour {
 		Time.timeScale = 1;
 		Piment.PimentButton.texture = Piment.PimentActions;
 		audio.PlayOneShot(Game);
-		ModeDeJeu = SwipeDetector.Mode.GameMode1;
+		ModeDeJeu = Mode.GameMode1;
 		InGame = true;
 		NumObj = NumeroObjectif;
 
@@ -350,7 +350,7 @@ public class SwipeDetector : MonoBehaviour {
 		audio.pitch = 1;
 		AvanceRapide = false;
 		audio.PlayOneShot(Game);
-		ModeDeJeu = SwipeDetector.Mode.GameMode2;
+		ModeDeJeu = Mode.GameMode2;
 		InGame = true;
 		NumObj = NumeroObjectifB;
 		Game2.Interface2.SetActive(true);
@@ -488,7 +488,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void GetUp()
 	{
-		if(ModeDeJeu == SwipeDetector.Mode.GameMode2){
+		if(ModeDeJeu == Mode.GameMode2){
 			lastSwipe = SwipeDirection.Up;
 			NextFleche();
 		}else{
@@ -526,7 +526,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void GetDown()
 	{
-		if(ModeDeJeu == SwipeDetector.Mode.GameMode2){
+		if(ModeDeJeu == Mode.GameMode2){
 			lastSwipe = SwipeDirection.Down;
 			NextFleche();
 		}else{
@@ -560,7 +560,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void GetLeft()
 	{
-		if(ModeDeJeu == SwipeDetector.Mode.GameMode2){
+		if(ModeDeJeu == Mode.GameMode2){
 			lastSwipe = SwipeDirection.Left;
 			NextFleche();
 		}else{
@@ -597,7 +597,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void GetRight()
 	{
-		if(ModeDeJeu == SwipeDetector.Mode.GameMode2){
+		if(ModeDeJeu == Mode.GameMode2){
 			lastSwipe = SwipeDirection.Right;
 			NextFleche();
 		}else{
@@ -827,7 +827,7 @@ public class SwipeDetector : MonoBehaviour {
 
 	public void ResumeBehavior(){
 		if(Pause.WasInGame == true){
-			if (ModeDeJeu == SwipeDetector.Mode.GameMode2) {
+			if (ModeDeJeu == Mode.GameMode2) {
 				Piment.PimentButton.texture = Piment.PimentTime;
 				PimentMode = 2;
 				Game2.ObjectifGame2 [NumObj].SetActive (true);
@@ -881,7 +881,7 @@ public class SwipeDetector : MonoBehaviour {
 		else{
 			GameOver.Stats.text = "Not fast enough !";
 		}
-		if(ModeDeJeu == SwipeDetector.Mode.GameMode1){
+		if(ModeDeJeu == Mode.GameMode1){
 			ObjectifChiffre[NumObj].transform.parent.gameObject.SetActive(false);
 		}
 		Interface.SetActive(false);
@@ -963,7 +963,7 @@ public class SwipeDetector : MonoBehaviour {
 			Piment.PimentNumber.text = "x"+PimentClass.PimentCount;
 			
 
-			if(ModeDeJeu == SwipeDetector.Mode.GameMode1){
+			if(ModeDeJeu == Mode.GameMode1){
 				ActionNb = 10; //Décidé de seulement payer pour 10 actions et pas celle qui manquent;
 				Actions.text = "Actions : " + ActionNb;
 				ObjectifChiffre[NumObj].transform.parent.gameObject.SetActive(true);
@@ -971,7 +971,7 @@ public class SwipeDetector : MonoBehaviour {
 				Piment.PimentButton.texture = Piment.PimentActions;
 				PimentMode = 3;
 			}
-			else if(ModeDeJeu == SwipeDetector.Mode.GameMode2){
+			else if(ModeDeJeu == Mode.GameMode2){
 				Game2.TreeDGUICamera2.transform.parent.gameObject.SetActive(true);
 				Piment.PimentButton.texture = Piment.PimentTime;
 				PimentMode = 2;
