@@ -372,10 +372,10 @@ public class SwipeDetector : MonoBehaviour {
 	public void Game1Win(){
 		if(Chiffre.text == ObjectifChiffre[NumObj].text){
 
-			GameObject Grille1Etoile = GameObject.Find ("GrilleTools");
+			GameObject GrilleTools = GameObject.Find ("GrilleTools");
 			GameObject FlechesGrille = GameObject.Find ("Directions");
 
-			Grille1Etoile.transform.localPosition = new Vector3(0,10,0);
+			GrilleTools.transform.localPosition = new Vector3(0,10,0);
 			FlechesGrille.transform.localPosition = new Vector3(-0.1505f,-0.0083f,-0.0121f);
 
 			Interface.SetActive(false);
@@ -385,8 +385,7 @@ public class SwipeDetector : MonoBehaviour {
 
 			Chiffre.text = "" + 1;
 
-			Vector3 posit = ObjectifChiffre[NumObj].transform.position;
-			WinParicle.transform.position = posit;
+			WinParicle.transform.position = ObjectifChiffre[NumObj].transform.position;
 
 			if(Game2.ParrticleWinPlace[NumObj].transform.root.gameObject != Interface){
 				WinParicle.transform.parent = ObjectifChiffre[NumObj].transform.root;
@@ -414,16 +413,13 @@ public class SwipeDetector : MonoBehaviour {
 
 			if(Game2.MemoryGame.Length > NumObj){
 				if(Game2.MemoryGame[NumObj]){
-					GameObject ObjectifFlechessolo = Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum].transform.parent.gameObject;
-					ObjectifFlechessolo.SetActive(false);
+					Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum].transform.parent.gameObject.SetActive(false);
 				}
 				else{
-					GameObject ObjectifFlechessolo = Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum];
-					ObjectifFlechessolo.renderer.enabled = false;
+					Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum].renderer.enabled = false;
 				}
 			}else{
-				GameObject ObjectifFlechessolo = Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum];
-				ObjectifFlechessolo.renderer.enabled = false;
+				Game2.ObjectifGame2[NumObj].GetComponent<PatternFleches>().Fleches[PatternFleches.AcualFlecheNum].renderer.enabled = false;
 			}
 
 
@@ -447,8 +443,7 @@ public class SwipeDetector : MonoBehaviour {
 				InGame = false;
 				AnimatorTimeline.Resume();
 				Game2.Interface2.SetActive(false);
-				Vector3 position = Game2.ParrticleWinPlace[NumObj].transform.position;
-				WinParicle.transform.position = position;
+				WinParicle.transform.position = Game2.ParrticleWinPlace[NumObj].transform.position;
 				if(Game2.ParrticleWinPlace[NumObj].transform.root.gameObject != Game2.Interface2){
 					WinParicle.transform.parent = Game2.ParrticleWinPlace[NumObj].transform;
 				}
@@ -467,8 +462,7 @@ public class SwipeDetector : MonoBehaviour {
 			}
 		}else{
 			if(Game2.MemoryGame.Length > NumObj && Game2.MemoryGame[NumObj] == true){
-				Vector3 val = new Vector3(Game2.TimeBar.transform.localScale.x,Game2.TimeBar.transform.localScale.y /2,Game2.TimeBar.transform.localScale.z);
-				Game2.TimeBar.transform.localScale = val;
+				Game2.TimeBar.transform.localScale = new Vector3(Game2.TimeBar.transform.localScale.x,Game2.TimeBar.transform.localScale.y /2,Game2.TimeBar.transform.localScale.z);
 				audio.PlayOneShot(GameOverSound);
 			}
 		}
@@ -478,8 +472,7 @@ public class SwipeDetector : MonoBehaviour {
 	public void Timer(){
 		Timing = Time.deltaTime/Game2.TempsReponse[NumObj];
 		Score.TimeSpared += Time.deltaTime;
-		Vector3 val = new Vector3(Game2.TimeBar.transform.localScale.x,Game2.TimeBar.transform.localScale.y - Timing,Game2.TimeBar.transform.localScale.z);
-		Game2.TimeBar.transform.localScale = val;
+		Game2.TimeBar.transform.localScale = new Vector3(Game2.TimeBar.transform.localScale.x,Game2.TimeBar.transform.localScale.y - Timing,Game2.TimeBar.transform.localScale.z);
 		if(Game2.TimeBar.transform.localScale.y <= 0){
 			StartCoroutine(GameOverBehavior());
 		}
@@ -656,21 +649,21 @@ public class SwipeDetector : MonoBehaviour {
 		Score.TreeDGUICamera3.enabled = true;
 		Pause.PauseButton.transform.position = new Vector3 (0,1000,0);
 
-		int Timer2 =0;
+		int TempsTotal =0;
 
 		for(int i =0; i< Game2.TempsReponse.Length;i++){
-			Timer2 += Game2.TempsReponse[i];
+			TempsTotal += Game2.TempsReponse[i];
 		}
 
-		if(Score.TimeSpared < Timer2/1.2f && ActionUsed > StartActionsNb*0.8){ //Float en plus pour plus de valeurs
+		if(Score.TimeSpared < TempsTotal/1.2f && ActionUsed > StartActionsNb*0.8){ //Float en plus pour plus de valeurs
 			Score.Stats.text = "Actions : X  \n Chrono : Great!";
 			PlayButton.LevelStat[Application.loadedLevel] = 2;
 			StartCoroutine(Wait2());
-		}else if(ActionUsed < StartActionsNb *0.8 && Score.TimeSpared > Timer2/1.2f){ //1.2f pour que l'on ne pouvait pas faire que une erreur c'est pour cela aussi qu'actionUsed ne rapportaite à StartActionsNb (Meme nombre que ses valeurs) et pas ActionNb qui est impaire
+		}else if(ActionUsed < StartActionsNb *0.8 && Score.TimeSpared > TempsTotal/1.2f){ //1.2f pour que l'on ne pouvait pas faire que une erreur c'est pour cela aussi qu'actionUsed ne rapportaite à StartActionsNb (Meme nombre que ses valeurs) et pas ActionNb qui est impaire
 			PlayButton.LevelStat[Application.loadedLevel] = 2;
 			StartCoroutine(Wait2());
 			Score.Stats.text = "Actions : Great! \n Chrono : X ";
-		}else if(Score.TimeSpared < Timer2/1.2f && ActionUsed < StartActionsNb *0.8){
+		}else if(Score.TimeSpared < TempsTotal/1.2f && ActionUsed < StartActionsNb *0.8){
 			PlayButton.LevelStat[Application.loadedLevel] = 3;
 			StartCoroutine(Wait3());
 			Score.Stats.text = "Excellent !";
@@ -725,32 +718,27 @@ public class SwipeDetector : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Scores")){
 			if(LevelStat[Application.loadedLevel] != 3){
 				if(PlayButton.ThreeStarsAchieved == 5 && UnlockID == 0){
-					GameObject Toolz = GameObject.Find("Tool1OK");
-					Toolz.animation.Play();
+					GameObject.Find("Tool1OK").animation.Play();
 					UnlockID += 1;
 					audio.PlayOneShot(GameWin);
 				}
 				else if(PlayButton.ThreeStarsAchieved == 10 && UnlockID == 1){
-					GameObject Toolz = GameObject.Find("Tool2OK");
-					Toolz.animation.Play();
+					GameObject.Find("Tool2OK").animation.Play();
 					UnlockID += 1;
 					audio.PlayOneShot(GameWin);
 				}
 				else if(PlayButton.ThreeStarsAchieved == 15 && UnlockID == 2){
-					GameObject Toolz = GameObject.Find("Tool3OK");
-					Toolz.animation.Play();
+					GameObject.Find("Tool3OK").animation.Play();
 					UnlockID += 1;
 					audio.PlayOneShot(GameWin);
 				}
 				else if(PlayButton.ThreeStarsAchieved == 20 && UnlockID == 3){
-					GameObject Toolz = GameObject.Find("Tool4OK");
-					Toolz.animation.Play();
+					GameObject.Find("Tool4OK").animation.Play();
 					UnlockID += 1;
 					audio.PlayOneShot(GameWin);
 				}
 				else if(PlayButton.ThreeStarsAchieved == 25 && UnlockID == 4){
-					GameObject Toolz = GameObject.Find("Tool5OK");
-					Toolz.animation.Play();
+					GameObject.Find("Tool5OK").animation.Play();
 					UnlockID += 1;
 					audio.PlayOneShot(GameWin);
 				}
@@ -761,32 +749,27 @@ public class SwipeDetector : MonoBehaviour {
 			}
 		}else{
 			if(PlayButton.ThreeStarsAchieved == 5 && UnlockID == 0){
-				GameObject Toolz = GameObject.Find("Tool1OK");
-				Toolz.animation.Play();
+				GameObject.Find("Tool1OK").animation.Play();
 				UnlockID += 1;
 				audio.PlayOneShot(GameWin);
 			}
 			else if(PlayButton.ThreeStarsAchieved == 10 && UnlockID == 1){
-				GameObject Toolz = GameObject.Find("Tool2OK");
-				Toolz.animation.Play();
+				GameObject.Find("Tool2OK").animation.Play();
 				UnlockID += 1;
 				audio.PlayOneShot(GameWin);
 			}
 			else if(PlayButton.ThreeStarsAchieved == 15 && UnlockID == 2){
-				GameObject Toolz = GameObject.Find("Tool3OK");
-				Toolz.animation.Play();
+				GameObject.Find("Tool3OK").animation.Play();
 				UnlockID += 1;
 				audio.PlayOneShot(GameWin);
 			}
 			else if(PlayButton.ThreeStarsAchieved == 20 && UnlockID == 3){
-				GameObject Toolz = GameObject.Find("Tool4OK");
-				Toolz.animation.Play();
+				GameObject.Find("Tool4OK").animation.Play();
 				UnlockID += 1;
 				audio.PlayOneShot(GameWin);
 			}
 			else if(PlayButton.ThreeStarsAchieved == 25 && UnlockID == 4){
-				GameObject Toolz = GameObject.Find("Tool5OK");
-				Toolz.animation.Play();
+				GameObject.Find("Tool5OK").animation.Play();
 				UnlockID += 1;
 				audio.PlayOneShot(GameWin);
 			}
