@@ -18,9 +18,8 @@ public class SwitchCam : MonoBehaviour {
 	public void Switch (int CameraON) {
 	    // Désactiver toutes les cameras
 		
-		Camera[] Cams = Camera.allCameras;
-		foreach(Camera Cam in Cams) {
-			Cam.GetComponent<Camera>().enabled = false;
+		foreach(Camera Cam in Camera.allCameras) {
+			Cam.enabled = false;
 		}
 		
 	    // Activer la camera visée par le bouton

@@ -20,12 +20,12 @@ public class menupimentsCount : MonoBehaviour {
 		
 		GUIPimentButton = PimentButton.pixelInset;
 		GUIPimentButton.width = (Screen.width + Screen.height) / 18;
-        GUIPimentButton.height = (GUIPimentButton.width);
+        GUIPimentButton.height = GUIPimentButton.width;
 		GUIPimentButton.x = -GUIPimentButton.width;
-		GUIPimentButton.y = -(GUIPimentButton.height);
+		GUIPimentButton.y = -GUIPimentButton.height;
 		
 		float x = GUIPimentButton.x;
-		float y = (((GUIPimentButton.y) / 1.7f) - 30);
+		float y = GUIPimentButton.y / 1.7f - 30;
 		
 		PimentNumber.pixelOffset = new Vector2(x, y);
 		
