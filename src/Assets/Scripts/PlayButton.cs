@@ -20,9 +20,7 @@ public class PlayButton : MonoBehaviour {
 		
 		}
 		else if(PlayerPrefs.HasKey("PimentsCount")){
-			{ 
-				PimentClass.PimentCount = PlayerPrefs.GetInt("PimentsCount");
-			}
+			PimentClass.PimentCount = PlayerPrefs.GetInt("PimentsCount");
 		}
 		else
 		{

@@ -11,7 +11,7 @@ public class SoundButton : MonoBehaviour {
 	void Awake()
 	{
 		if(PlayerPrefs.HasKey("Sound")){
-			SoundStat = PlayerPrefs.GetInt("Sound")==1 ? true : false;
+			SoundStat = PlayerPrefs.GetInt("Sound")==1;
 		}
 		
 		if(!SoundStat){
